@@ -1,0 +1,10 @@
+using Prime31;
+using UnityEngine;
+
+namespace MIVEFEN.GPS
+{
+	public class GameServices : MonoBehaviour
+    {
+        
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RestoreDisable : MonoBehaviour 
+{
+	void Awake () 
+	{
+		gameObject.SetActive(false);
+	}
+}
