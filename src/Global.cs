@@ -16,6 +16,14 @@ public static class Global
 
 	public static bool startRecordingOnLoad = true;
 
+    /// <summary>
+    /// Store item numbers for StoreManager.GetItem.
+    /// </summary>
+    public static class Product
+    {
+        public const int AdCars = 1;
+    }
+
     public static void Init()
     {
         // The guard makes repeat calls no-ops, so each load runs once per process.

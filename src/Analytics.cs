@@ -1,0 +1,7 @@
+/// <summary>
+/// The game's analytics tracker.
+/// </summary>
+public static class Analytics
+{
+    public static GoogleUniversalAnalytics gua = GoogleUniversalAnalytics.Instance;
+}

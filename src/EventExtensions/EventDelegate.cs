@@ -1,0 +1,7 @@
+namespace EventExtensions
+{
+    /// <summary>
+    /// Argument-less event handler used by the game's static events.
+    /// </summary>
+    public delegate void EventDelegate();
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Sounds AudioControl.Play can make.
+/// </summary>
+public enum SoundType
+{
+    Button,
+    CarSwap
+}
