@@ -64,8 +64,8 @@ public class Loader : MonoBehaviour
 
         if (!PlayerData.premiumVersion)
         {
-            // For non-premium players, loading finishes only when the interstitial closes. Premium
-            // players finish at once.
+            // For non-premium players, loading finishes when the interstitial closes, or at once
+            // when none shows. Premium players finish at once.
             StartCoroutine(ShowAd());
         }
         else
@@ -140,6 +140,7 @@ public class Loader : MonoBehaviour
         bool tryToShowResult = AdManager.Instance.TryShowEntry();
         if (!tryToShowResult)
         {
+            onAdShown();
             yield break;
         }
     }

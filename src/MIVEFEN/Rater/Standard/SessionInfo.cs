@@ -180,6 +180,9 @@ namespace MIVEFEN.Rater.Standard
             if (!int.TryParse(saveDataList[2], out wonInARow))
                 wonInARow = 0;
 
+            if (!int.TryParse(saveDataList[3], out gameCounter))
+                gameCounter = 0;
+
             // Best score comes from its own "totalBestScore" key, not from the pipe string.
             if (PlayerPrefs.HasKey("totalBestScore"))
                 bestScore = PlayerPrefs.GetInt("totalBestScore", 0);
