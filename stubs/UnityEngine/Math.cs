@@ -177,11 +177,6 @@ namespace UnityEngine
             get { return new Color(0f, 0f, 0f, 1f); }
         }
 
-        public static Color clear
-        {
-            get { return new Color(0f, 0f, 0f, 0f); }
-        }
-
         /// <summary>
         /// Interpolates from a to b; t is clamped to 0..1.
         /// </summary>
@@ -242,44 +237,6 @@ namespace UnityEngine
         {
             return (int)Math.Floor(f);
         }
-
-        /// <summary>
-        /// Interpolates from a to b; t is clamped to 0..1.
-        /// </summary>
-        public static float Lerp(float a, float b, float t)
-        {
-            return a + (b - a) * Clamp01(t);
-        }
-
-        public static float Abs(float f)
-        {
-            return Math.Abs(f);
-        }
-
-        public static int Abs(int value)
-        {
-            return Math.Abs(value);
-        }
-
-        public static float Min(float a, float b)
-        {
-            return a < b ? a : b;
-        }
-
-        public static int Min(int a, int b)
-        {
-            return a < b ? a : b;
-        }
-
-        public static float Max(float a, float b)
-        {
-            return a > b ? a : b;
-        }
-
-        public static int Max(int a, int b)
-        {
-            return a > b ? a : b;
-        }
     }
 
     /// <summary>
@@ -295,14 +252,6 @@ namespace UnityEngine
         public static int Range(int min, int max)
         {
             return max > min ? rng.Next(min, max) : min;
-        }
-
-        /// <summary>
-        /// A float from min to max, both included.
-        /// </summary>
-        public static float Range(float min, float max)
-        {
-            return min + (float)rng.NextDouble() * (max - min);
         }
     }
 }
