@@ -1,0 +1,67 @@
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Jobs 8 (paid purchase, Restore) and 10 (Mute/Unmute).</summary>
+    public class PurchaseTests : EngineTest
+    {
+        [Fact]
+        public void PaidPurchaseUnlocksEverythingAndClosesTheStore()
+        {
+            PlayerData.Load();
+            PlayerData.trainingRaces = 0;
+            PlayerData.Save();
+            StartGame();
+            Assert.Contains("Ad banner: shown", Output);
+
+            Tap("UnlockButton");
+            Unibiller.CompletePurchaseForTest("unlockEverything");
+            Host.Frame();
+
+            Assert.True(PlayerData.premiumVersion);
+            Assert.Null(Find("StorePage"));
+            Assert.Null(Find("UnlockButton"));
+            Assert.True(Output.LastIndexOf("Ad banner: hidden") > Output.LastIndexOf("Ad banner: shown"));
+            Assert.False(InstantVideo.instance.canShow);
+
+            Tap("PlayButton");
+            Tap("CarLeftButton");
+            Assert.Equal("Dragonfly", Find("CarName").GetComponent<TextMesh>().text);
+            Assert.Null(Find("AdditionalCarLock"));
+
+            PlayerData.premiumVersion = false;
+            PlayerData.Load();
+            Assert.True(PlayerData.premiumVersion);
+            NoErrors();
+        }
+
+        [Fact]
+        public void RestoreAsksBillingOnlineAndShowsTheNoNetPopupOffline()
+        {
+            StartGame();
+            StoreManager.Restore();
+            Assert.Contains("Billing: restored 0 purchases", Output);
+
+            Host.Online = false;
+            string printed = Printed(StoreManager.Restore);
+            Assert.DoesNotContain("Billing:", printed);
+            Assert.NotNull(Find("NoNetPopupGeneral"));
+            NoErrors();
+        }
+
+        [Fact]
+        public void MuteSilencesAndUnmuteRestoresTheListener()
+        {
+            StartGame();
+            AudioListener.volume = 0.8f;
+            AudioControl.instance.Mute();
+            Assert.True(AudioListener.pause);
+            Assert.Equal(0f, AudioListener.volume);
+
+            AudioControl.instance.Unmute();
+            Assert.False(AudioListener.pause);
+            Assert.Equal(0.8f, AudioListener.volume);
+        }
+    }
+}
