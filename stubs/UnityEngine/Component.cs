@@ -50,11 +50,6 @@ namespace UnityEngine
         {
             return owner.GetComponentsInChildren<T>();
         }
-
-        public void SendMessage(string methodName, object value = null)
-        {
-            owner.SendMessage(methodName, value);
-        }
     }
 
     public class Behaviour : Component
