@@ -4,24 +4,17 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.UI
 {
     /// <summary>
-    /// A UI label: its string and colour.
+    /// A UI label: its string.
     /// </summary>
     public class Text : MonoBehaviour
     {
         private string content = "";
-
-        public Text()
-        {
-            color = Color.white;
-        }
 
         public virtual string text
         {
             get { return content; }
             set { content = value; }
         }
-
-        public Color color { get; set; }
     }
 
     /// <summary>
@@ -39,13 +32,11 @@ namespace UnityEngine.UI
     }
 
     /// <summary>
-    /// Scrolls content by the pointer's movement while a drag is on (vertical only by default).
+    /// Scrolls content vertically by the pointer's movement while a drag is on.
     /// </summary>
     public class ScrollRect : MonoBehaviour
     {
         public RectTransform content;
-        public bool horizontal = false;
-        public bool vertical = true;
 
         private bool isDragging;
 
@@ -55,7 +46,7 @@ namespace UnityEngine.UI
         }
 
         /// <summary>
-        /// Moves content.anchoredPosition by eventData.delta on the enabled axes.
+        /// Moves content.anchoredPosition up or down by eventData.delta.
         /// </summary>
         public virtual void OnDrag(PointerEventData eventData)
         {
@@ -64,14 +55,7 @@ namespace UnityEngine.UI
                 return;
             }
             Vector2 position = content.anchoredPosition;
-            if (horizontal)
-            {
-                position.x += eventData.delta.x;
-            }
-            if (vertical)
-            {
-                position.y += eventData.delta.y;
-            }
+            position.y += eventData.delta.y;
             content.anchoredPosition = position;
         }
 
