@@ -83,8 +83,9 @@ namespace Start
         /// </summary>
         private static void Tap(string name)
         {
+            GameObject target;
             Vector2 point;
-            if (!TouchPoint(name, out point))
+            if (!TouchPoint(name, out target, out point))
             {
                 Host.Frame();
                 return;
@@ -100,13 +101,13 @@ namespace Start
         /// </summary>
         private static void Drag(string name, float x)
         {
+            GameObject target;
             Vector2 point;
-            if (!TouchPoint(name, out point))
+            if (!TouchPoint(name, out target, out point))
             {
                 Host.Frame();
                 return;
             }
-            GameObject target = Find(name);
             Vector3 to = Camera.main.WorldToScreenPoint(new Vector3(x, target.transform.position.y, target.transform.position.z));
             Host.Touch(0, point, TouchPhase.Began);
             Host.Frame();
@@ -117,13 +118,13 @@ namespace Start
         }
 
         /// <summary>
-        /// The screen point of the named active object; false (with a line saying why) when there
+        /// The named active object and its screen point; false (with a line saying why) when there
         /// is no such object, no camera, or the object lies off screen, where no finger can reach.
         /// </summary>
-        private static bool TouchPoint(string name, out Vector2 point)
+        private static bool TouchPoint(string name, out GameObject target, out Vector2 point)
         {
             point = Vector2.zero;
-            GameObject target = Find(name);
+            target = Find(name);
             if (target == null)
             {
                 Console.WriteLine("No active object named " + name);
