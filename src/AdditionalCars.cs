@@ -15,8 +15,8 @@ public class AdditionalCars : MonoBehaviour
     private int requestedCar;
 
     /// <summary>
-    /// instance is overwritten on every Awake, and the flag is per object, so each new object
-    /// subscribes once more to the static event.
+    /// instance is overwritten on every Awake. Each object subscribes to the static event once,
+    /// and OnDestroy takes it off again.
     /// </summary>
     private void Awake()
     {
@@ -28,6 +28,11 @@ public class AdditionalCars : MonoBehaviour
             AdManager.onAdDismissed += RewardVideoShown;
             eventInitialized = true;
         }
+    }
+
+    private void OnDestroy()
+    {
+        AdManager.onAdDismissed -= RewardVideoShown;
     }
 
     public void RefreshState()

@@ -1,11 +1,33 @@
+using MIVEFEN.Utils;
 using UnityEngine;
 using Xunit;
 
 namespace Tests
 {
-    /// <summary>Jobs 8 (paid purchase, Restore) and 10 (Mute/Unmute).</summary>
+    /// <summary>Jobs 6 (a video after a race), 8 (paid purchase, Restore) and 10 (Mute/Unmute).</summary>
     public class PurchaseTests : EngineTest
     {
+        [Fact]
+        public void AVideoAfterARaceUnlocksOnlyTheRequestedCar()
+        {
+            NextLaunch();
+            StartGame();
+            Tap("PlayButton");
+            Tap("CarLeftButton");
+            GameStarterAndEnder.Instance.WonGame(ElevelName.Main, null);
+            Host.Run(3f);
+
+            Tap("PlayButton");
+            Tap("CarLeftButton");
+            Tap("CarLeftButton");
+            Tap("WatchButton");
+            Host.Run(2f);
+
+            Assert.Equal("1", SecurePrefs.GetString("AdditionalCar8"));
+            Assert.NotEqual("1", SecurePrefs.GetString("AdditionalCar6"));
+            NoErrors();
+        }
+
         [Fact]
         public void PaidPurchaseUnlocksEverythingAndClosesTheStore()
         {
