@@ -195,7 +195,7 @@ public class MenuController : MonoBehaviour, IEscapeBackable
 
 		if (Analytics.gua != null)
 		{
-			Analytics.gua.sendEventHit("Main", "Main");
+			Analytics.gua.sendEventHit("Car Select", "Car Select");
 		}
 	}
 	

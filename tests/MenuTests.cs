@@ -73,7 +73,7 @@ namespace Tests
             Assert.Contains("> tap OptionsBackButton\nAnalytics event: Main/Main\n", output);
             Assert.Contains("> tap PlayButton\nAnalytics event: Car Select/Car Select\n", output);
             Assert.Contains("> tap SelectButton\nAnalytics event: Track Select/Track Select\n", output);
-            Assert.Contains("> tap TrackBackButton\nAnalytics event: Main/Main\n", output);
+            Assert.Contains("> tap TrackBackButton\nAnalytics event: Car Select/Car Select\n", output);
             Assert.Equal(2, Count(output, "Analytics event: AutoPing/autoHit_5s\n"));
         }
 
