@@ -42,6 +42,23 @@ namespace Tests
         }
 
         [Fact]
+        public void StartedOfflineRankingAndAchievementsSignInFirstThenShowTheirLists()
+        {
+            string ranking = Run(NewDir(), "net off", ToMenu, "net on", "tap RankingButton", "wait 1");
+            string achievements = Run(NewDir(), "net off", ToMenu, "net on", "tap AchievementsButton", "wait 1");
+
+            Clean(ranking);
+            Assert.Contains("Play Games: sign-in failed", ranking.Substring(0, ranking.IndexOf("> net on")));
+            Assert.Contains("Play Games: signed in\nLeaderboards:\n", After(ranking, "tap RankingButton"));
+            Assert.Equal(1, Count(ranking, "Leaderboards:"));
+            Assert.DoesNotContain("Achievements:", ranking);
+
+            Clean(achievements);
+            Assert.Contains("Play Games: signed in\nAchievements:\n", After(achievements, "tap AchievementsButton"));
+            Assert.DoesNotContain("Leaderboards:", achievements);
+        }
+
+        [Fact]
         public void InstantVideoSlidesInOnTheMenuHidesElsewhereAndPlaysTheVideo()
         {
             string output = Run(NewDir(), ToMenu, "show", "tap PlayButton", "show", "tap CarBackButton", "wait 1.5", "show",

@@ -25,6 +25,14 @@ namespace Prime31
             }
         }
 
+        internal static void RaiseAuthenticationFailed(string error)
+        {
+            if (authenticationFailedEvent != null)
+            {
+                authenticationFailedEvent(error);
+            }
+        }
+
         internal static void RaiseUserSignedOut()
         {
             if (userSignedOutEvent != null)

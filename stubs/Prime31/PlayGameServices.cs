@@ -1,4 +1,5 @@
 // Stand-in for the Prime31 Play Games plug-in (sign-in service): a local player, kept scores and achievements.
+// Sign-in answers on a later frame, as the service does: with no connection it fails, else it signs in.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -16,11 +17,31 @@ namespace Prime31
         private static readonly SortedDictionary<string, long> scores = new SortedDictionary<string, long>(StringComparer.Ordinal);
         private static readonly SortedSet<string> achievements = new SortedSet<string>(StringComparer.Ordinal);
 
+        /// <summary>Starts sign-in; the answer comes on the next frame.</summary>
         public static void authenticate()
         {
-            player = new GPGPlayerInfo();
-            player.name = Environment.UserName;
-            GPGManager.RaiseAuthenticationSucceeded(player.name);
+            GameObject answer = new GameObject("PlayGamesSignIn");
+            UnityEngine.Object.DontDestroyOnLoad(answer);
+            answer.AddComponent<SignInAnswer>();
+        }
+
+        /// <summary>Answers one sign-in on its first frame, then goes.</summary>
+        private class SignInAnswer : MonoBehaviour
+        {
+            private void Start()
+            {
+                Destroy(gameObject);
+                if (Application.internetReachability == NetworkReachability.NotReachable)
+                {
+                    Debug.Log("Play Games: sign-in failed, no connection");
+                    GPGManager.RaiseAuthenticationFailed("no connection");
+                    return;
+                }
+                player = new GPGPlayerInfo();
+                player.name = Environment.UserName;
+                Debug.Log("Play Games: signed in");
+                GPGManager.RaiseAuthenticationSucceeded(player.name);
+            }
         }
 
         public static bool isSignedIn()
