@@ -390,7 +390,8 @@ namespace Start
             overlay.hint = Build.Label("LoadingHint", tf, 0f, 200f, "Tip: brake before the sharp turns.").gameObject;
             overlay.hint.SetActive(false);
 
-            GameObject spinnerObject = Build.Obj("LoadingSpinner", tf, 0f, -150f, -0.1f);
+            // Under the hint, so it shows and turns only while a level loads.
+            GameObject spinnerObject = Build.Obj("LoadingSpinner", overlay.hint.transform, 0f, -350f, -0.1f);
             LoadingSpinner spinner = spinnerObject.AddComponent<LoadingSpinner>();
             spinner.spinners = new Transform[]
             {

@@ -33,6 +33,8 @@ namespace Start
                 Console.WriteLine("> " + line);
                 Run(line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries));
             }
+            // As Unity does when the game quits.
+            PlayerPrefs.Save();
             Console.WriteLine(Host.QuitRequested ? "Host: quit" : "Host: input ended");
         }
 

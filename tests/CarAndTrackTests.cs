@@ -43,8 +43,9 @@ namespace Tests
         [Fact]
         public void WatchingTheVideoUnlocksTheCarAndOfflineBuyAsksForTheNet()
         {
-            string online = Run(NewDir(), ToMenu, "tap PlayButton", "tap CarLeftButton", "tap WatchButton", "wait 2", "show",
-                "tap SelectButton", "show");
+            string dir = NewDir();
+            string online = Run(dir, ToMenu, "tap PlayButton", "tap CarLeftButton", "tap WatchButton", "wait 2", "show");
+            string next = Run(dir, "wait 2", "tap PlayButton", "tap CarLeftButton", "show", "tap SelectButton", "show");
             string offline = Run(NewDir(), ToMenu, "net off", "tap PlayButton", "tap CarLeftButton", "show", "tap BuyButton",
                 "show", "tap NoNetCloseButton", "show");
 
@@ -52,7 +53,12 @@ namespace Tests
             Assert.Contains("Ad: rewarded video watched", After(online, "tap WatchButton"));
             Assert.Contains("text=\"Dragonfly\"", Line(Screen(online, 1), "CarName"));
             Assert.Null(Line(Screen(online, 1), "AdditionalCarLock"));
-            Assert.NotNull(Line(Screen(online, 2), "TrackSelectPane"));
+
+            // Still unlocked on the next start.
+            Clean(next);
+            Assert.Contains("text=\"Dragonfly\"", Line(Screen(next, 1), "CarName"));
+            Assert.Null(Line(Screen(next, 1), "AdditionalCarLock"));
+            Assert.NotNull(Line(Screen(next, 2), "TrackSelectPane"));
 
             Clean(offline);
             Assert.NotNull(Line(Screen(offline, 1), "BuyButton"));

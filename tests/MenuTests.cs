@@ -98,7 +98,8 @@ namespace Tests
         public void EffectsGlowSpinRotateAndSetUpTheScreen()
         {
             string output = Run(NewDir(), "show", ToMenu, "show", "wait 0.5", "show",
-                "tap UnlockButton", "show", "back", "tap PlayButton", "show", "wait 0.5", "show");
+                "tap UnlockButton", "show", "back", "tap PlayButton", "show", "wait 0.5", "show",
+                "tap SelectButton", "tap RaceButton", "wait 0.6", "show", "show");
 
             Clean(output);
             Assert.Contains("scale=(0.2,1,1)", Line(Screen(output, 1), "LoadingBar"));
@@ -106,7 +107,8 @@ namespace Tests
             string later = Screen(output, 3);
             Assert.Contains("color=(1,1,1,", Line(menu, "PlayGlow"));
             Assert.NotEqual(Line(menu, "PlayGlow"), Line(later, "PlayGlow"));
-            Assert.NotEqual(Line(menu, "SpinnerOuter"), Line(later, "SpinnerOuter"));
+            Assert.Null(Line(menu, "SpinnerOuter"));
+            Assert.Null(Line(later, "SpinnerOuter"));
             Assert.Contains("eventMask=0", Line(menu, "MainCamera"));
             Assert.Equal("UIRoot at=(0,0)", Line(menu, "UIRoot"));
             Assert.Contains("text=\"1 training\\nrace left!\"", Line(menu, "TrainingRaceCount"));
@@ -114,6 +116,8 @@ namespace Tests
             Assert.Null(Line(Screen(output, 4), "RestoreButton"));
             Assert.Contains("rot=(0,", Line(Screen(output, 5), "CarSelectRotator"));
             Assert.NotEqual(Line(Screen(output, 5), "CarSelectRotator"), Line(Screen(output, 6), "CarSelectRotator"));
+            Assert.NotNull(Line(Screen(output, 7), "SpinnerOuter"));
+            Assert.NotEqual(Line(Screen(output, 7), "SpinnerOuter"), Line(Screen(output, 8), "SpinnerOuter"));
         }
     }
 }
