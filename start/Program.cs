@@ -1,5 +1,6 @@
 // The host that plays the engine's part: it builds what the scene files would (see LoaderLevel, MainLevel,
-// RaterPrefab), loads the first level and turns typed commands into frames, touches and the Back key.
+// and the prefabs RaterPrefab, CarResourcesPrefab and RecordingsPrefab), loads the first level and turns
+// typed commands into frames, touches and the Back key.
 using System;
 using System.Globalization;
 using System.Text;
@@ -20,6 +21,8 @@ namespace Start
             Host.RegisterLevel("Loader", LoaderLevel.Make);
             Host.RegisterLevel("Main", MainLevel.Make);
             Host.RegisterPrefab("GameRater", Host.Prefab(RaterPrefab.Make));
+            Host.RegisterPrefab("Cars/Prefabs/CarResourceManager", Host.Prefab(CarResourcesPrefab.Make));
+            Host.RegisterPrefab("Recordings/RecordingManager", Host.Prefab(RecordingsPrefab.Make));
             Host.LoadFirstLevel("Loader");
 
             string line;

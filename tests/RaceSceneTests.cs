@@ -36,78 +36,47 @@ namespace Tests
                 Timer.FormatTime(0.05f) + "|" + Timer.FormatTime(723.5f) + "|" + Timer.FormatTime(3661.25f));
         }
 
-        private static GameObject CarPrefab(CarModel type) => Host.Prefab(() =>
-        {
-            GameObject car = new GameObject("Car");
-            car.AddComponent<Car>().type = type;
-            car.AddComponent<CarController>();
-            car.AddComponent<CarDynamics>();
-            new GameObject("Body").AddComponent<MeshRenderer>().transform.parent = car.transform;
-            MeshRenderer wheel = new GameObject("Wheel").AddComponent<MeshRenderer>();
-            wheel.transform.parent = car.transform;
-            wheel.sharedMaterial = new Material(Shader.Find("Own")) { name = "OwnWheel" };
-            return car;
-        });
-
         private static Material Mat(Car car, string part) =>
             car.GetComponentsInChildren<MeshRenderer>().First(r => r.name == part).sharedMaterial;
 
         [Fact]
         public void SpawnCarSkinsTheCarAndGivesOpponentsAnAi()
         {
-            Texture2D[] skins = Enumerable.Range(0, 4).Select(i => new Texture2D(4, 4)).ToArray();
-            Cubemap cube = new Cubemap();
-            Host.RegisterPrefab("Cars/Prefabs/CarResourceManager", Host.Prefab(() =>
-            {
-                CarResourceManager m = new GameObject("CarResourceManager").AddComponent<CarResourceManager>();
-                m.r18 = new CarResourcePack { drivablePrefab = CarPrefab(CarModel.R18), skins = skins };
-                m.zentri303 = new CarResourcePack { drivablePrefab = CarPrefab(CarModel.Zentri303), skins = skins };
-                m.canyonCubemap = cube;
-                m.baseBodyMat = m.baseWheelMat = new Material(Shader.Find("Car"));
-                m.basicSkidmarks = Host.Prefab(() => new GameObject("Skidmarks").AddComponent<Skidmarks>().gameObject);
-                return m.gameObject;
-            }));
+            Host.RegisterPrefab("Cars/Prefabs/CarResourceManager", Host.Prefab(Start.CarResourcesPrefab.Make));
             Global.raceData = new RaceData(new CarInfo(), 0) { trackInfo = new TrackInfo(Track.Canyon) };
             CarResourceManager manager = CarResourceManager.Create(null);
 
             Car player = manager.SpawnCar(0, new CarInfo(CarModel.R18, 2), true);
-            Assert.Same(skins[2], Mat(player, "Body").mainTexture);
-            Assert.Same(cube, Mat(player, "Body").GetTexture("_Cube"));
-            Assert.Same(skins[2], Mat(player, "Wheel").mainTexture);
+            Assert.Same(manager.r18.skins[2], Mat(player, "Body").mainTexture);
+            Assert.NotNull(manager.canyonCubemap);
+            Assert.Same(manager.canyonCubemap, Mat(player, "Body").GetTexture("_Cube"));
+            Assert.Same(manager.r18.skins[2], Mat(player, "Wheel").mainTexture);
             Assert.False(player.GetComponent<CarController>().aiCar);
+            Assert.Equal(Device.IsHardwareDecent(), player.GetComponent<CarDynamics>().skidmarks != null);
             Assert.Equal(2, player.transform.childCount); // no shadow on Android
 
             Car rival = manager.SpawnCar(1, new CarInfo(CarModel.Zentri303, 0), false);
-            Assert.Equal("OwnWheel", Mat(rival, "Wheel").name);
+            Assert.Equal(CarModel.Zentri303, rival.type);
+            Assert.Equal("Zentri303WheelMat", Mat(rival, "Wheel").name);
             Assert.True(rival.GetComponent<CarController>().aiCar);
             Assert.Same(rival.GetComponent<AICar>(), rival.GetComponent<CarController>().aiCarScr);
             Assert.NotNull(rival.GetComponent<AISpeedLimitsSelector>());
         }
 
-        private static TextAsset[] Laps(params string[] names) =>
-            names.Select(n => new TextAsset(n) { name = n }).ToArray();
-
         [Fact]
         public void RecordingsAreForTheTrackAndCarAndNotOneOfTheLastThree()
         {
-            Host.RegisterPrefab("Recordings/RecordingManager", Host.Prefab(() =>
-            {
-                RecordingManager m = new GameObject("RecordingManager").AddComponent<RecordingManager>();
-                m.canyonRevRecordings = new GameObject("CanyonRev").AddComponent<TrackRecordings>();
-                m.canyonRevRecordings.transform.parent = m.transform;
-                m.canyonRevRecordings.vice = Laps("a", "b", "c", "d");
-                m.canyonRevRecordings.blaze = Laps("solo");
-                return m.gameObject;
-            }));
+            Host.RegisterPrefab("Recordings/RecordingManager", Host.Prefab(Start.RecordingsPrefab.Make));
             RecordingManager.Init();
             RecordingManager manager = RecordingManager.instance;
             Global.raceData = new RaceData(new CarInfo(), 0) { trackInfo = new TrackInfo(Track.Canyon, true) };
 
-            List<string> picks = Enumerable.Range(0, 5).Select(i => manager.GetRandomForCurrentTrack(CarModel.Vice)).ToList();
-            Assert.Equal(new[] { "a", "b", "c", "d" }, picks.Take(4).OrderBy(p => p));
-            Assert.Equal(picks[0], picks[4]);
-            Assert.Equal("solo", manager.GetRandomForCurrentTrack(CarModel.Blaze));
-            Assert.Equal("solo", manager.GetRandomForCurrentTrack(CarModel.Blaze));
+            List<string> picks = Enumerable.Range(0, 8).Select(i => manager.GetRandomForCurrentTrack(CarModel.Vice)).ToList();
+            Assert.All(picks, p => Assert.StartsWith("CanyonRev_Vice_", p));
+            for (int i = 0; i + 4 <= picks.Count; i++)
+            {
+                Assert.Equal(4, picks.Skip(i).Take(4).Distinct().Count());
+            }
             Assert.Equal("", manager.GetRandomForCurrentTrack(CarModel.Dragonfly));
         }
 

@@ -47,6 +47,8 @@ namespace UnityEngine
         /// </summary>
         public static GameObject Prefab(Func<GameObject> build)
         {
+            // A prefab may hold another (a car in the car resources): the outer one goes on after it.
+            bool outer = Engine.buildingPrefab;
             Engine.buildingPrefab = true;
             try
             {
@@ -54,7 +56,7 @@ namespace UnityEngine
             }
             finally
             {
-                Engine.buildingPrefab = false;
+                Engine.buildingPrefab = outer;
             }
         }
 
