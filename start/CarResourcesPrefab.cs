@@ -9,7 +9,7 @@ namespace Start
     /// skidmarks prefab. No art: blank placeholders. defaultCarShader stays unset, so that Init
     /// finds its fallback.
     /// </summary>
-    public static class CarResourcesPrefab
+    internal static class CarResourcesPrefab
     {
         /// <summary>As many skins as car select offers.</summary>
         private const int SkinCount = 4;

@@ -10,7 +10,7 @@ namespace Start
     /// The first level: camera, Loader with its bar, the privacy notice panel, AudioControl, the
     /// instant video panel and Notifications, wired as the scene's inspector would.
     /// </summary>
-    public static class LoaderLevel
+    internal static class LoaderLevel
     {
         public static void Make()
         {

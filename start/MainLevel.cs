@@ -10,7 +10,7 @@ namespace Start
     /// options and credits at -3, store at -4, popups at -5 and -6, exit overlay at -7, the
     /// rater at -8 (RaterPrefab), the loading overlay at -9.
     /// </summary>
-    public static class MainLevel
+    internal static class MainLevel
     {
         private static readonly float[] speedStats = { 0.45f, 0.55f, 0.6f, 0.5f, 0.65f, 0.7f, 0.8f, 0.85f, 0.9f, 0.95f };
         private static readonly float[] accelStats = { 0.5f, 0.45f, 0.6f, 0.65f, 0.55f, 0.7f, 0.75f, 0.9f, 0.8f, 1f };

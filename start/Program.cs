@@ -14,15 +14,11 @@ namespace Start
     /// tap NAME, drag NAME X, back, wait S, net on|off, sensors on|off, show. Each command is
     /// echoed as "> command" and runs at least one frame.
     /// </summary>
-    internal static class Program
+    public static class Program
     {
         private static void Main()
         {
-            Host.RegisterLevel("Loader", LoaderLevel.Make);
-            Host.RegisterLevel("Main", MainLevel.Make);
-            Host.RegisterPrefab("GameRater", Host.Prefab(RaterPrefab.Make));
-            Host.RegisterPrefab("Cars/Prefabs/CarResourceManager", Host.Prefab(CarResourcesPrefab.Make));
-            Host.RegisterPrefab("Recordings/RecordingManager", Host.Prefab(RecordingsPrefab.Make));
+            RegisterScenes();
             Host.LoadFirstLevel("Loader");
 
             string line;
@@ -39,6 +35,19 @@ namespace Start
             // As Unity does when the game quits.
             PlayerPrefs.Save();
             Console.WriteLine(Host.QuitRequested ? "Host: quit" : "Host: input ended");
+        }
+
+        /// <summary>
+        /// Gives the engine the levels and Resources prefabs that the scene files would hold; the
+        /// in-process tests start the game through it too.
+        /// </summary>
+        public static void RegisterScenes()
+        {
+            Host.RegisterLevel("Loader", LoaderLevel.Make);
+            Host.RegisterLevel("Main", MainLevel.Make);
+            Host.RegisterPrefab("GameRater", Host.Prefab(RaterPrefab.Make));
+            Host.RegisterPrefab("Cars/Prefabs/CarResourceManager", Host.Prefab(CarResourcesPrefab.Make));
+            Host.RegisterPrefab("Recordings/RecordingManager", Host.Prefab(RecordingsPrefab.Make));
         }
 
         private static void Run(string[] words)

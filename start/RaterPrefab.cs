@@ -9,7 +9,7 @@ namespace Start
     /// (hidden), with the rate panel, the thanks panel (hidden) and the input blocker (hidden).
     /// It lies nearer the camera than every menu page, below the loading overlay only.
     /// </summary>
-    public static class RaterPrefab
+    internal static class RaterPrefab
     {
         public static GameObject Make()
         {

@@ -9,7 +9,7 @@ namespace Start
     /// are not part of this code: each is named for its track, direction, car and number, and its
     /// text is that name.
     /// </summary>
-    public static class RecordingsPrefab
+    internal static class RecordingsPrefab
     {
         private const int LapCount = 4;
 

@@ -60,9 +60,7 @@ namespace Tests
         /// <summary>Starts the game's scenes as the start program does.</summary>
         protected static void StartGame(bool accepted = true)
         {
-            Host.RegisterLevel("Loader", Start.LoaderLevel.Make);
-            Host.RegisterLevel("Main", Start.MainLevel.Make);
-            Host.RegisterPrefab("GameRater", Host.Prefab(Start.RaterPrefab.Make));
+            Start.Program.RegisterScenes();
             if (accepted)
             {
                 PlayerPrefs.SetInt("smigielko", 1);

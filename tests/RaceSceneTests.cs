@@ -42,7 +42,7 @@ namespace Tests
         [Fact]
         public void SpawnCarSkinsTheCarAndGivesOpponentsAnAi()
         {
-            Host.RegisterPrefab("Cars/Prefabs/CarResourceManager", Host.Prefab(Start.CarResourcesPrefab.Make));
+            Start.Program.RegisterScenes();
             Global.raceData = new RaceData(new CarInfo(), 0) { trackInfo = new TrackInfo(Track.Canyon) };
             CarResourceManager manager = CarResourceManager.Create(null);
 
@@ -66,7 +66,7 @@ namespace Tests
         [Fact]
         public void RecordingsAreForTheTrackAndCarAndNotOneOfTheLastThree()
         {
-            Host.RegisterPrefab("Recordings/RecordingManager", Host.Prefab(Start.RecordingsPrefab.Make));
+            Start.Program.RegisterScenes();
             RecordingManager.Init();
             RecordingManager manager = RecordingManager.instance;
             Global.raceData = new RaceData(new CarInfo(), 0) { trackInfo = new TrackInfo(Track.Canyon, true) };

@@ -21,7 +21,7 @@ namespace Tests
         [Fact]
         public void RaterIsOfferedOnceToAReturningWinningPlayer()
         {
-            Host.RegisterPrefab("GameRater", Host.Prefab(Start.RaterPrefab.Make));
+            Start.Program.RegisterScenes();
             StandardRater rater = StandardRater.Instance;
             Sessions(2, won, won, won);
             Assert.False(rater.CanShow("k"));
