@@ -86,16 +86,17 @@ public class Loader : MonoBehaviour
         // The scene loads in the background but is not activated until this flag is set.
         asyncOp.allowSceneActivation = false;
 
-        while (asyncOp.isDone)
+        while (asyncOp.progress < 0.9f)
         {
             bar.SetProgress(asyncOp.progress * 0.55f + 0.4f);
             yield return null;
         }
 
-        while (!allDone && !asyncOp.allowSceneActivation)
+        while (!allDone)
         {
-            asyncOp.allowSceneActivation = true;
+            yield return null;
         }
+        asyncOp.allowSceneActivation = true;
         
         yield return null;
 
@@ -134,6 +135,7 @@ public class Loader : MonoBehaviour
     {
         if (Application.isEditor)
         {
+            FinishLoading();
             yield break;
         }
         AdManager.InterstitialClosedEvent += onAdShown;
@@ -160,7 +162,9 @@ public class Loader : MonoBehaviour
 
     void CloseLoader()
 	{
-		EscapeButtonHandler.Register(MenuController.instance);
+		// Main activates only after this, and the menu then registers itself in its Awake.
+		if (MenuController.instance != null)
+			EscapeButtonHandler.Register(MenuController.instance);
 		AdManager.Instance.MarkLoaderFinished();
 		// These are set last, after the escape handler is registered.
 		allDone = true;

@@ -22,7 +22,7 @@ namespace Tests
             Assert.Contains("Billing: restored 0 purchases", output);
             string loading = After(output, "wait 3");
             Assert.True(loading.IndexOf("Ad: interstitial shown") < loading.IndexOf("Ad: interstitial closed"));
-            Assert.Contains("Level loaded: Main", loading);
+            Assert.True(loading.IndexOf("Ad: interstitial closed") < loading.IndexOf("Level loaded: Main"));
             string menu = Screen(output, 2);
             Assert.Null(Line(menu, "Loader"));
             Assert.EndsWith("playing", Line(menu, "Music"));

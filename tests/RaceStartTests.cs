@@ -11,10 +11,11 @@ namespace Tests
         {
             string dir = NewDir();
             string first = Run(dir, "sensors on", ToMenu, "tap PlayButton", "show", "tap ControlsCancelButton", "show",
-                "tap PlayButton", "back", "show", "tap PlayButton", "tap PopupSwipeButton", "wait 2");
+                "tap PlayButton", "back", "show", "tap PlayButton", "tap PopupSwipeButton", "wait 2", "back");
             string second = Run(dir, "sensors on", "wait 2", "tap OptionsButton", "tap ControlsTabButton", "show");
 
-            Clean(first);
+            Assert.DoesNotContain("Exception", first);
+            Assert.EndsWith("> back\nApplication.Quit\nHost: quit\n", first);
             Assert.NotNull(Line(Screen(first, 1), "PopupSwipeButton"));
             Assert.Null(Line(Screen(first, 2), "ControlsPopup"));
             Assert.Null(Line(Screen(first, 3), "ControlsPopup"));
