@@ -46,7 +46,9 @@ public static class PlayerData
 	public static void Save()
 	{
 		StringBuilder builder = new StringBuilder();
-		builder.Append(name).Append(';');
+		// The separator is dropped from the name, so a nick holding it does not shift the fields.
+		string savedName = name == null ? null : name.Replace(";", string.Empty);
+		builder.Append(savedName).Append(';');
 		builder.Append(lastPlayedCarNum).Append(';');
 
 		if (lastPlayerCarSkinNums == null)
@@ -58,7 +60,7 @@ public static class PlayerData
 		builder.AppendCollection(lastPlayerCarSkinNums).Append(';');
 		builder.Append(premiumVersion.ToBit()).Append(';');
 		// The name is written twice, at positions 0 and 4. Load keeps the later one.
-		builder.Append(name).Append(';');
+		builder.Append(savedName).Append(';');
 		builder.Append(trainingRaces).Append(';');
 		builder.Append(loggedWithGameService.ToBit());
 		SecurePrefs.SetString(prefsKey, builder.ToString());
