@@ -103,7 +103,8 @@ public class RaceData
 			else carInfos[places[1]] = CarInfo.GetRandomUpToMidTier();
 		}
 
-		if (carInfos.Length > 3) carInfos[places[2]] = CarInfo.GetRandomUpToMidTier();
+		// The third opponent and any after it drive a car up to the mid tier.
+		for (int i = 2; i < places.Length; i++) carInfos[places[i]] = CarInfo.GetRandomUpToMidTier();
 	}
 
 	private int[] GetPlaceArray(int length)

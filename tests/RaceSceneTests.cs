@@ -106,6 +106,7 @@ namespace Tests
             equal.EqualizeOpponents();
             Assert.All(equal.carInfos, c => Assert.Equal(CarModel.Vice, c.model));
             Assert.Equal(new[] { 0, 1, 2, 3 }, equal.carInfos.Select(c => c.skin));
+            Assert.All(new RaceData(new CarInfo(), 5).carInfos, c => Assert.True(c.name.Length > 0));
 
             Assert.Equal(Track.Monza, new TrackInfo("No Such Track").track);
             Assert.Equal("highway", new TrackInfo(Track.Country, true).ToLeaderboardName());
