@@ -163,15 +163,18 @@ public class MenuController : MonoBehaviour, IEscapeBackable
 	}
 	
 	/// <summary>
-	/// Back on the main pane the banner shows only for non-premium players; the instant video is
-	/// always re-enabled.
+	/// Back on the main pane the banner shows only for non-premium players with no training races
+	/// left; the instant video is always re-enabled.
 	/// </summary>
 	public void BackFromCarSelect()
 	{
 		SwitchToPane(mainPane);
 		
-		InstantVideo.instance.SetCanShow(true);
-		AdManager.Instance.SetBannerVisibility(!PlayerData.premiumVersion);
+		if(InstantVideo.instance != null)
+		{
+			InstantVideo.instance.SetCanShow(true);
+		}
+		AdManager.Instance.SetBannerVisibility(!PlayerData.premiumVersion && PlayerData.trainingRaces <= 0);
 
 		if (Analytics.gua != null)
 		{
@@ -321,7 +324,7 @@ public class MenuController : MonoBehaviour, IEscapeBackable
 				Analytics.gua.sendEventHit("Main", "Main");
 			}
 		}
-		else
+		else if (Analytics.gua != null)
 		{
 			Analytics.gua.sendEventHit("Options", "Options");
 		}
@@ -334,7 +337,10 @@ public class MenuController : MonoBehaviour, IEscapeBackable
 		if (creditsPage.activeSelf)
 		{
 			AdManager.Instance.SetBannerVisibility(false);
-			InstantVideo.instance.SetCanShow(false);
+			if(InstantVideo.instance != null)
+			{
+				InstantVideo.instance.SetCanShow(false);
+			}
 
 			if (Analytics.gua != null)
 			{
@@ -346,7 +352,10 @@ public class MenuController : MonoBehaviour, IEscapeBackable
 			// Restores ad state on close with the same training-race and premium rules that Start
 			// uses.
 			AdManager.Instance.SetBannerVisibility(!PlayerData.premiumVersion && PlayerData.trainingRaces <= 0);
-			InstantVideo.instance.SetCanShow(PlayerData.trainingRaces <= 0);
+			if(InstantVideo.instance != null)
+			{
+				InstantVideo.instance.SetCanShow(PlayerData.trainingRaces <= 0);
+			}
 
 			if (Analytics.gua != null)
 			{
