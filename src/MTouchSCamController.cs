@@ -105,12 +105,13 @@ public class MTouchSCamController : MonoBehaviour
     }
 
     /// <summary>
-    /// Sends OnTouchUp to every held object, then forgets all fingers.
+    /// Sends OnTouchUp to every held object that still exists, then forgets all fingers.
     /// </summary>
     public void Clear()
     {
         foreach (var target in touchedObjects.Values)
-            target.OnTouchUp();
+            if (target)
+                target.OnTouchUp();
         touchedObjects.Clear();
     }
 
