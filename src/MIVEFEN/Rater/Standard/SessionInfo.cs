@@ -39,6 +39,8 @@ namespace MIVEFEN.Rater.Standard
         {
             get
             {
+                if (gameCounter < 0)
+                    LoadData();
                 return gameCounter;
             }
         }
@@ -186,6 +188,8 @@ namespace MIVEFEN.Rater.Standard
             // Best score comes from its own "totalBestScore" key, not from the pipe string.
             if (PlayerPrefs.HasKey("totalBestScore"))
                 bestScore = PlayerPrefs.GetInt("totalBestScore", 0);
+            else
+                bestScore = 0;
 
             if (gameCounter < 0)
                 gameCounter = 0;
