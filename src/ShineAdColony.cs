@@ -14,6 +14,7 @@ public class ShineAdColony : MonoBehaviour
     /// </summary>
     public void StartShining()
     {
+        stop = false;
         StartCoroutine("StartShiningCoroutine");
 
         if (!started)
@@ -23,10 +24,11 @@ public class ShineAdColony : MonoBehaviour
     }
 
     /// <summary>
-    /// This only cancels a queued restart; a sweep already running keeps going to the end.
+    /// Cancels a queued restart; a sweep already running keeps going to the end and then stops.
     /// </summary>
     public void StopShining()
     {
+        stop = true;
         CancelInvoke("StartShining");
     }
 
