@@ -108,8 +108,8 @@ public class LoadingOverlay : MonoBehaviour
 		if (dots != null && dots.Length > 0)
 		{
 			// Dots start 0.1 s after the screen turns white and then step every 0.5 s until the
-			// level unloads.
-			this.InvokeRepeating(AnimDots, 0.1f, 0.5f);
+			// overlay fades out or the level unloads; a new fade-in restarts the one timer.
+			this.ReinvokeRepeating(AnimDots, 0.1f, 0.5f);
 		}
 
 		if (hint != null)
@@ -138,6 +138,7 @@ public class LoadingOverlay : MonoBehaviour
 		loadingRenderer.enabled = false;
 		loadingCollider.enabled = false;
 		isLoading = false;
+		this.CancelInvoke(AnimDots);
 	}
 	
 	/// <summary>
