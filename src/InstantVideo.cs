@@ -123,6 +123,7 @@ public class InstantVideo : MonoBehaviour
         else
         {
             gameObject.transform.localPosition = initPos;
+            SetVisibleState(false);
         }
     }
 
