@@ -170,10 +170,7 @@ public class MenuController : MonoBehaviour, IEscapeBackable
 	{
 		SwitchToPane(mainPane);
 		
-		if(InstantVideo.instance != null)
-		{
-			InstantVideo.instance.SetCanShow(true);
-		}
+		InstantVideo.CanShowPromo(true);
 		AdManager.Instance.SetBannerVisibility(!PlayerData.premiumVersion && PlayerData.trainingRaces <= 0);
 
 		if (Analytics.gua != null)
@@ -337,10 +334,7 @@ public class MenuController : MonoBehaviour, IEscapeBackable
 		if (creditsPage.activeSelf)
 		{
 			AdManager.Instance.SetBannerVisibility(false);
-			if(InstantVideo.instance != null)
-			{
-				InstantVideo.instance.SetCanShow(false);
-			}
+			InstantVideo.CanShowPromo(false);
 
 			if (Analytics.gua != null)
 			{
@@ -352,10 +346,7 @@ public class MenuController : MonoBehaviour, IEscapeBackable
 			// Restores ad state on close with the same training-race and premium rules that Start
 			// uses.
 			AdManager.Instance.SetBannerVisibility(!PlayerData.premiumVersion && PlayerData.trainingRaces <= 0);
-			if(InstantVideo.instance != null)
-			{
-				InstantVideo.instance.SetCanShow(PlayerData.trainingRaces <= 0);
-			}
+			InstantVideo.CanShowPromo(PlayerData.trainingRaces <= 0);
 
 			if (Analytics.gua != null)
 			{
