@@ -176,6 +176,10 @@ public static class GameServices
 			ReportLapAchiev(achievIndex);
 		}
 		
+		// Desert and Test have no leaderboards.
+		if (trackName == string.Empty)
+			return;
+
 		ReportLapTime(trackName, lapTime);
 
 		if (reportTotalTime) 
