@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class PrivacyPolicyExample : MonoBehaviour
 {
-   private bool brik;
+   private bool closed;
    
    private void Awake()
    {
@@ -18,7 +18,7 @@ public class PrivacyPolicyExample : MonoBehaviour
 
    private IEnumerator Start()
    {
-      while(!brik)
+      while(!closed)
       {
          yield return null;
       }
@@ -34,6 +34,6 @@ public class PrivacyPolicyExample : MonoBehaviour
       // Unsubscribes after the first close, since the event is static and would otherwise keep a
       // reference to this object.
       PrivacyPolicy.onClosed -= OnClose;
-      brik = true;
+      closed = true;
    }
 }

@@ -132,7 +132,7 @@ namespace Tests
             StartGame(accepted: false);
             PrivacyPolicyExample example = new GameObject("Example").AddComponent<PrivacyPolicyExample>();
             // Its one piece of state.
-            FieldInfo closed = typeof(PrivacyPolicyExample).GetField("brik", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo closed = typeof(PrivacyPolicyExample).GetField("closed", BindingFlags.NonPublic | BindingFlags.Instance);
             Host.Run(1f);
             Assert.False((bool)closed.GetValue(example));
             Tap("AcceptButton");
