@@ -37,7 +37,7 @@ public class EscapeButtonListener : MonoBehaviour
                     rater.CloseRater();
             }
             else
-                EventExtensions.EventExtensions.Fire(EscapeEvent);
+                EscapeEvent.Fire();
         }
     }
 }
