@@ -46,7 +46,7 @@ public class Loader : MonoBehaviour
 	{
 		// Must load before premiumVersion is read further down.
 		PlayerData.Load();
-		MIVEFEN.Ads.AdManagerBase<AdManager>.Instance.Init();
+		AdManager.Instance.Init();
 		Application.backgroundLoadingPriority = ThreadPriority.Low;
 
 		GameServices.Init();
@@ -60,7 +60,7 @@ public class Loader : MonoBehaviour
         {
             yield return StartCoroutine(WaitForInterstitialCache());
         }
-		this.StartCoroutine(new MonoBehExtensions.CoroutineTask(Load));
+		this.StartCoroutine(Load);
 
         if (!PlayerData.premiumVersion)
         {
