@@ -35,12 +35,12 @@ public static class PlayerStats
                 // valid.
                 if (timesRacedOnTracks.Length < trackNum) Array.Resize(ref timesRacedOnTracks, trackNum);
 
-                string[] tracks = dataSets[1].Split(',');
+                string[] cars = dataSets[1].Split(',');
                 // The car table takes its row count from the record as stored.
-                timesRacedWithCars = new int[tracks.Length][];
-                for (int i = 0; i < tracks.Length; i++)
+                timesRacedWithCars = new int[cars.Length][];
+                for (int i = 0; i < cars.Length; i++)
                 {
-                    timesRacedWithCars[i] = Helper.ParseStringToIntArray(tracks[i], '.');
+                    timesRacedWithCars[i] = Helper.ParseStringToIntArray(cars[i], '.');
                 }
 
                 maxSpeed = int.Parse(dataSets[2]);
@@ -61,9 +61,9 @@ public static class PlayerStats
     {
         StringBuilder builder = new StringBuilder();
         builder.AppendCollection(timesRacedOnTracks, '.').Append(';');
-        foreach (int[] tracksSet in timesRacedWithCars)
+        foreach (int[] carSet in timesRacedWithCars)
         {
-            builder.AppendCollection(tracksSet, '.').Append(',');
+            builder.AppendCollection(carSet, '.').Append(',');
         }
         // Drops the ',' after the last car row before the ';'.
         builder.RemoveLast().Append(';');
@@ -75,8 +75,8 @@ public static class PlayerStats
     {
         timesRacedOnTracks = new int[trackNum];
         // Six rows, one per car index 0..5 used by AddCarCompletion, with four colour counts each.
-        timesRacedWithCars = new int[trackNum][];
-        for (int i = 0; i < trackNum; i++)
+        timesRacedWithCars = new int[carNum][];
+        for (int i = 0; i < carNum; i++)
         {
             timesRacedWithCars[i] = new int[carColorNum];
         }
@@ -112,9 +112,9 @@ public static class PlayerStats
     private static void CheckForTrackAchiev()
     {
         bool allTracks = true;
-        foreach (int tracksSet in timesRacedOnTracks)
+        foreach (int timesRaced in timesRacedOnTracks)
         {
-            if (tracksSet == 0) allTracks = false;
+            if (timesRaced == 0) allTracks = false;
         }
         if (allTracks) GameServices.ReportAchiev(GameServices.AchievID.AllTracks);
     }
