@@ -92,10 +92,10 @@ namespace MIVEFEN.Other.Info
             
             if (eventSystem == null)
             {
-                EventSystem buffOwn = transform.GetComponentInChildren<EventSystem>();
-                if (buffOwn != null)
+                EventSystem childEventSystem = transform.GetComponentInChildren<EventSystem>();
+                if (childEventSystem != null)
                 {
-                    eventSystem = buffOwn.gameObject;
+                    eventSystem = childEventSystem.gameObject;
                 }
             }
             
