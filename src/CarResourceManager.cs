@@ -60,7 +60,7 @@ public class CarResourceManager : MonoBehaviour
         car.Init(carID, carInfo.name);
 
         //set it up
-        Material bodyMat = ((Material)Instantiate(baseBodyMat));
+        Material bodyMat = (Material)Instantiate(baseBodyMat);
         // skin must be a valid index into pack.skins, otherwise an out-of-range exception is
         // thrown.
         bodyMat.mainTexture = pack.skins[carInfo.skin];
@@ -70,7 +70,7 @@ public class CarResourceManager : MonoBehaviour
             bodyMat.SetTexture("_Cube", canyonCubemap);
         }
         
-        Material wheelMat = ((Material)Instantiate(baseWheelMat));
+        Material wheelMat = (Material)Instantiate(baseWheelMat);
         // These four models keep their own wheel materials, while the others reuse the body skin
         // texture on the wheels.
         if (carInfo.model != CarModel.Zentri303 && carInfo.model != CarModel.Sentinel505 && carInfo.model != CarModel.Dragonfly && carInfo.model != CarModel.BarrierXT)

@@ -235,8 +235,7 @@ public static class GameServices
 
 	static void ReportTime(string leaderboardID, float time)
 	{
-		long timeValue = 0;
-		timeValue = (int)(time * 1000.0f);
+		long timeValue = (int)(time * 1000.0f);
 
 		if (IsPlayerAuthenticated())
 		{
