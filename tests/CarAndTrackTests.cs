@@ -3,7 +3,7 @@ using static Tests.HostRun;
 
 namespace Tests
 {
-    /// <summary>Jobs 5 (car select), 6 (additional cars) and 7 (track select).</summary>
+    /// <summary>Car select, the additional cars and track select.</summary>
     public class CarAndTrackTests
     {
         [Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Jobs 26 (ShineAdColony), 27 (helpers) and 28 (PrivacyPolicyExample).</summary>
+    /// <summary>ShineAdColony, the helpers and PrivacyPolicyExample.</summary>
     public class HelperTests : EngineTest
     {
         private class Probe : MonoBehaviour

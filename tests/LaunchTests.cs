@@ -7,7 +7,7 @@ using static Tests.HostRun;
 
 namespace Tests
 {
-    /// <summary>Jobs 1 (launch), 2 (privacy notice), 18 (notifications); issue 7, part 1.</summary>
+    /// <summary>Launch, the privacy notice and the notifications.</summary>
     public class LaunchTests
     {
         [Fact]

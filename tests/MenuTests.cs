@@ -3,7 +3,10 @@ using static Tests.HostRun;
 
 namespace Tests
 {
-    /// <summary>Jobs 3 (menu and Back, with 23: a covered button takes no tap), 11, 12, 25, 26.</summary>
+    /// <summary>
+    /// The menu and Back (a covered button takes no tap), ranking and achievements, the instant
+    /// video panel, analytics and the effects.
+    /// </summary>
     public class MenuTests
     {
         [Fact]

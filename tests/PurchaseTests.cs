@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Jobs 6 (a video after a race), 8 (paid purchase, Restore) and 10 (Mute/Unmute).</summary>
+    /// <summary>A video after a race, a paid purchase and Restore, and Mute/Unmute.</summary>
     public class PurchaseTests : EngineTest
     {
         [Fact]

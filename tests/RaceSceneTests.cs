@@ -6,7 +6,10 @@ using static TrackInfo;
 
 namespace Tests
 {
-    /// <summary>Calls the race scene makes: jobs 19, 20, 21, 22 and 23.</summary>
+    /// <summary>
+    /// Calls the race scene makes: the timer, car spawning, ghost recordings, rival names and race
+    /// data, and multi-touch.
+    /// </summary>
     public class RaceSceneTests : EngineTest
     {
         [Fact]

@@ -3,7 +3,7 @@ using static Tests.HostRun;
 
 namespace Tests
 {
-    /// <summary>Jobs 4 (Play with motion sensors), 10 (audio) and 24 (loading overlay).</summary>
+    /// <summary>Play with motion sensors, the audio and the loading overlay.</summary>
     public class RaceStartTests
     {
         [Fact]

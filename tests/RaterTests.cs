@@ -6,7 +6,7 @@ using static MIVEFEN.Rater.Standard.SessionInfo.EGameplayResult;
 
 namespace Tests
 {
-    /// <summary>Jobs 13 (rater), 14 (race end) and issue 7 part 2 (game counter).</summary>
+    /// <summary>The rater, the race end and the game counter.</summary>
     public class RaterTests : EngineTest
     {
         [Fact]

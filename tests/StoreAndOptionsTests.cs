@@ -3,7 +3,7 @@ using static Tests.HostRun;
 
 namespace Tests
 {
-    /// <summary>Jobs 8 (store, unpaid) and 9 (options).</summary>
+    /// <summary>The store (unpaid) and the options.</summary>
     public class StoreAndOptionsTests
     {
         [Fact]
